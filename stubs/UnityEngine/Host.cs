@@ -91,6 +91,12 @@ namespace UnityEngine {
 			objects.Add(g);
 		}
 
+		internal static void MoveToEnd(GameObject g) {
+			objects.Remove(g);
+			objects.Add(g);
+			foreach (Transform child in g.transform) MoveToEnd(child.gameObject);
+		}
+
 		static void Remove(GameObject g) {
 			g.inScene = false;
 			objects.Remove(g);

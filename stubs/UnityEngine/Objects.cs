@@ -45,12 +45,14 @@ namespace UnityEngine {
 			set { SetActive(value); }
 		}
 
+		// As in Unity, an object that becomes active is found after those already active.
 		public void SetActive(bool value) {
+			if (value && !self && inScene) Host.MoveToEnd(this);
 			self = value;
 		}
 
 		public void SetActiveRecursively(bool state) {
-			self = state;
+			SetActive(state);
 			foreach (Transform child in transform) child.gameObject.SetActiveRecursively(state);
 		}
 
