@@ -87,10 +87,11 @@ namespace UnityEngine {
 		public static float Abs(float f) { return Math.Abs(f); }
 	}
 
-	// Seeded once per run, so a run can be played again the same way.
+	// Seeded on first use in a run, so a run can be played again the same way.
 	public static class Random {
-		static System.Random source = new System.Random(1);
-		public static int Range(int min, int max) { return max <= min ? min : source.Next(min, max); }
-		public static float Range(float min, float max) { return min + (float)source.NextDouble() * (max - min); }
+		static System.Random source;
+		static System.Random Source { get { return source ?? (source = new System.Random(1)); } }
+		public static int Range(int min, int max) { return max <= min ? min : Source.Next(min, max); }
+		public static float Range(float min, float max) { return min + (float)Source.NextDouble() * (max - min); }
 	}
 }
