@@ -161,16 +161,16 @@ public class JobTests : Play {
 	}
 
 	[Fact]
-	public void TargetLeavesABlockedLaneForAFreeCell() {
+	public void TargetLeavesABlockedLaneForTheFreeCell() {
 		Playing();
 		Until(() => Target != null && Target.transform.position.z > Player.transform.position.z + 300, 12);
 		Vector3 lane = Target.transform.position;
-		GameObject block = Place("Obstacle", 0);
-		block.transform.position = new Vector3(lane.x, lane.y, lane.z + 100);
+		List<Vector2> cells = PlayerPhysics.railPoints.Cast<Vector2>().ToList();
+		Vector2 free = cells.OrderBy(c => Vector3.Distance(c, new Vector3(lane.x, lane.y, 0))).Last();
+		foreach (Vector2 cell in cells.Where(c => !c.Equals(free))) Place("Obstacle", 0).transform.position = new Vector3(cell.x, cell.y, lane.z + 100);
 		Wait(1);
-		Vector3 now = Target.transform.position;
-		Assert.True(System.Math.Abs(now.x - lane.x) > 15 || System.Math.Abs(now.y - lane.y) > 8);
-		Assert.Contains(PlayerPhysics.railPoints.Cast<Vector2>(), p => System.Math.Abs(p.x - now.x) < 1 && System.Math.Abs(p.y - now.y) < 1);
+		Assert.Equal(free.x, Target.transform.position.x, 0);
+		Assert.Equal(free.y, Target.transform.position.y, 0);
 	}
 
 	[Fact]
