@@ -3,7 +3,6 @@
 // src/ do all the rest.
 using System;
 using System.Collections.Generic;
-using System.Text;
 using UnityEngine;
 
 public static class Game {
