@@ -77,27 +77,27 @@ namespace UnityEngine {
 		// One physics step: bodies move by velocity x step, then each pair of boxes that has just
 		// begun to overlap is told so. A body's box covers its whole path since the last step.
 		internal static void Step(float step) {
+			var from = new Dictionary<Rigidbody, Vector3>();
+			foreach (GameObject g in Host.objects) {
+				Rigidbody body = g.rigidbody;
+				if (body == null || !g.inHierarchy) continue;
+				from[body] = body.last ?? body.position;
+				body.position = body.position + body.velocity * step;
+				body.last = body.position;
+			}
 			List<Collider> colliders = Colliders();
 			var boxes = new Dictionary<Collider, (Vector3 min, Vector3 max, bool moving)>();
 			foreach (Collider c in colliders) {
 				Rigidbody body = c.gameObject.rigidbody;
-				Vector3 min, max;
+				Vector3 min, max, min2, max2;
+				c.Box(c.transform.position, out min, out max);
 				if (body == null) {
-					c.Box(c.transform.position, out min, out max);
 					boxes[c] = (min, max, false);
 					continue;
 				}
-				Vector3 from = body.last ?? body.position;
-				body.position = body.position + body.velocity * step;
-				Vector3 min2, max2;
-				c.Box(from, out min, out max);
-				c.Box(body.position, out min2, out max2);
+				c.Box(from[body], out min2, out max2);
 				boxes[c] = (new Vector3(Math.Min(min.x, min2.x), Math.Min(min.y, min2.y), Math.Min(min.z, min2.z)),
 					new Vector3(Math.Max(max.x, max2.x), Math.Max(max.y, max2.y), Math.Max(max.z, max2.z)), true);
-			}
-			foreach (GameObject g in Host.objects) {
-				Rigidbody body = g.rigidbody;
-				if (body != null && g.inHierarchy) body.last = body.position;
 			}
 
 			var now = new HashSet<(Collider, Collider)>();
