@@ -97,7 +97,6 @@ public static class Game {
 		shader.Mats = new[] { new Material() };
 		TerrainGen terrain = controllers.AddComponent<TerrainGen>();
 		terrain.player = player.transform;
-		terrain.numberOfPlatformsAhead = 3;
 		terrain.maxTokenPaths = 3;
 		terrain.familyOneStateChange = 10;
 		terrain.familyTwoStateChange = 8;

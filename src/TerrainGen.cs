@@ -37,8 +37,8 @@ public class TerrainGen : MonoBehaviour {
 	public GameObject[]  terrainPoolThree;
 
 	public virtual void  Awake (){
-		//Ensure that we don't grab the last platform twice
-		if (numberOfPlatformsAhead > numberOfPlatformsRepeats* familyOneTerrains.Length)  numberOfPlatformsAhead = numberOfPlatformsRepeats*familyOneTerrains.Length - 1;
+		//Ensure that the random draw always finds an inactive platform: it reaches length - 2*repeats - 1 indices, and lookahead + 1 platforms stay laid at each spawn
+		if (numberOfPlatformsAhead > numberOfPlatformsRepeats*(familyOneTerrains.Length - 2) - 3)  numberOfPlatformsAhead = numberOfPlatformsRepeats*(familyOneTerrains.Length - 2) - 3;
 		//Store platforms in an array to oscillate through during gameplay
 		terrainPoolOne = new GameObject[numberOfPlatformsRepeats*familyOneTerrains.Length];
 		// Shared across all three pools, so every instance starts at its own z, 10 units apart.

@@ -34,6 +34,7 @@ public class JobTests : Play {
 		Assert.Equal(15, SmoothFollow.height);
 		Assert.Equal(40, SmoothFollow.distance);
 		TerrainGen terrain = Script<TerrainGen>();
+		// The scene keeps the script's lookahead of 5, which would fill every index the draw reaches.
 		Assert.Equal(3, TerrainGen.activatedSoFar);
 		Assert.Equal(3, terrain.terrainPoolOne.Skip(3).Take(5).Count(p => p.active));
 		Wait(3);
