@@ -90,10 +90,11 @@ public class TerrainGen : MonoBehaviour {
 		// objects. A platform's destroy points count only while it is active.
 		tempPlat1.active = true;
 		GameObject tempPlat2 = terrainPoolOne[1];
-		tempPlat2.active = true;
 		destroyPoints = GameObject.FindGameObjectsWithTag("DestroyPoint");
 		tempPlat1.transform.position = new Vector3(player.transform.position.x, 0, player.transform.position.z);
+		// The second platform is activated only once placed, so the search finds the first one's end.
 		tempPlat2.transform.position = destroyPoints[FindFurthest()].transform.position;
+		tempPlat2.active = true;
 	}
 
 	//Randomly generate platforms when spawned.

@@ -122,6 +122,7 @@ public class JobTests : Play {
 	public void TerrainLeapfrogsInTheMenuAndLaysTokensAndBoostsInPlay() {
 		Menu();
 		TerrainGen terrain = Script<TerrainGen>();
+		Assert.Equal(Game.platformLength, terrain.terrainPoolOne[1].transform.position.z - terrain.terrainPoolOne[0].transform.position.z);
 		Wait(5);
 		List<GameObject> active = Host.Objects.Where(g => g.tag == "Platform" && g.active).ToList();
 		Assert.Equal(2, active.Count);
