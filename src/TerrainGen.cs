@@ -303,8 +303,12 @@ public class TerrainGen : MonoBehaviour {
 			familyThreeOn = true;
 		}
 		//Used to Reset State Once going through all three platforms
-		else
+		else{
 			activatedSoFar = 1;
+			familyOneOn = true;
+			familyTwoOn = false;
+			familyThreeOn = false;
+		}
 	}
 	
 	//Generate Tokens on platform

@@ -73,21 +73,25 @@ public class RuleTests : Play {
 		Assert.Equal(held, TargetPhysics.targetVel);
 	}
 
-	[Fact]
-	public void TerrainLaysEachFamilyInTurnFromItsEntryToItsExitPlatform() {
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void TerrainLaysEachFamilyInTurnFromItsEntryToItsExitPlatform(bool platformAFrame) {
 		Playing();
 		TerrainGen terrain = Script<TerrainGen>();
 		GameObject[][] pools = { terrain.terrainPoolOne, terrain.terrainPoolTwo, terrain.terrainPoolThree };
 		var laid = new List<(int count, int family, int index)>();
 		HashSet<GameObject> was = new HashSet<GameObject>(pools.SelectMany(p => p).Where(p => p.active));
 		Until(() => {
+			// A platform passed each frame: the spawn after family three's exit comes on the frame the count starts again.
+			if (platformAFrame && TerrainGen.activatedSoFar == 23) PlayerPhysics.playerVel = (int)(Game.platformLength / Host.frameTime);
 			for (int family = 0; family < 3; family++) {
 				for (int index = 0; index < 12; index++) {
 					if (pools[family][index].active && !was.Contains(pools[family][index])) laid.Add((TerrainGen.activatedSoFar, family, index));
 				}
 			}
 			was = new HashSet<GameObject>(pools.SelectMany(p => p).Where(p => p.active));
-			return GUIController.isDeathScreen;
+			return laid.Count > 21;
 		}, 40);
 		Assert.Equal(Enumerable.Range(4, 21), laid.Take(21).Select(l => l.count));
 		// After family three's exit the count starts again at 1, and family one's entry comes next.
