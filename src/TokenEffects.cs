@@ -36,6 +36,7 @@ public class TokenEffects : MonoBehaviour {
 		coins = 0;
 		BoostMode = false;
 		BoostModeSound = false;
+		ShieldMode = false;
 		boostWarningOn = false;
 		updateText.active = false;
 	}
