@@ -629,7 +629,7 @@ public class GUIController : MonoBehaviour {
 					
 					//Hit Detection
 					Application.LoadLevel(0);
-					ResetGameState.m();
+					ResetGameState.Reset();
 					
 				}
 				
@@ -654,7 +654,7 @@ public class GUIController : MonoBehaviour {
 					
 					//Hit Detection
 					Application.LoadLevel(0);
-					ResetGameState.m();
+					ResetGameState.Reset();
 					deathScreen.active = false;
 					deathTargetsEliminated.active = false;
 					deathCoinsCollected.active = false;

@@ -5,7 +5,7 @@ using UnityEngine;
 /// statics that play changed and that no Start resets.
 /// </summary>
 public class ResetGameState {
-	public static void m() {
+	public static void Reset() {
 		TerrainGen.menuTransition = true;
 		Time.timeScale = 1;
 		TargetPhysics.isNewTarget = false;

@@ -114,7 +114,7 @@ public class StoreControl : MonoBehaviour {
 					// The menu scene is loaded before the game state is reset and the store is
 					// hidden.
 					Application.LoadLevel(0);
-					ResetGameState.m();
+					ResetGameState.Reset();
 				
 					storeScreen.active =  false;
 					storeMenu2.active =  false;
