@@ -278,9 +278,6 @@ public class GUIController : MonoBehaviour {
 	/// elsewhere, such as isDeathScreen, KillMode.killMode and TargetPhysics.isNewTarget.
 	/// </summary>
 	public virtual void LateUpdate () {
-		// Always true, so "== flag" in the tests below means the same as "== true".
-		bool flag = true;
-		
 		//Display Menu HUD
 		if(menuScreenEnabled) {
 			
@@ -348,7 +345,7 @@ public class GUIController : MonoBehaviour {
 		
 		//Main Menu Loop
 		foreach(Touch touches in Input.touches) {
-			if(mainBoosts1.HitTest(touches.position) && menuScreenEnabled == flag) {
+			if(mainBoosts1.HitTest(touches.position) && menuScreenEnabled) {
 				// Began only swaps to the pressed-state texture and plays the click. The screen
 				// change waits for Ended on the same button.
 				if(touches.phase == TouchPhase.Began)
@@ -398,7 +395,7 @@ public class GUIController : MonoBehaviour {
 					menuScoreImage.active = false;
 				}
 				
-			} else if(mainHelp1.HitTest(touches.position) && menuScreenEnabled == flag) {
+			} else if(mainHelp1.HitTest(touches.position) && menuScreenEnabled) {
 				if(touches.phase == TouchPhase.Began)
 				{	mainHelp1.active = false;
 					mainHelp2.active = true;
@@ -477,7 +474,7 @@ public class GUIController : MonoBehaviour {
 					Application.LoadLevel(0);
 				}
 				
-			} else if(mainInfo1.HitTest(touches.position) && menuScreenEnabled == flag) {
+			} else if(mainInfo1.HitTest(touches.position) && menuScreenEnabled) {
 				if(touches.phase == TouchPhase.Began)
 				{	mainInfo1.active = false;
 					mainInfo2.active = true;
@@ -533,7 +530,7 @@ public class GUIController : MonoBehaviour {
 					Application.LoadLevel(0);
 				}
 				
-			} else if(Input.touchCount > 0 && menuScreenEnabled == flag) {
+			} else if(Input.touchCount > 0 && menuScreenEnabled) {
 				
 				//Switch HUD Buttons To All Elements Enabled
 				pauseButton.active = true;
@@ -587,7 +584,7 @@ public class GUIController : MonoBehaviour {
 			}
 			
 			//Pause Resume Touch
-			if(pauseResume1.HitTest(touches.position) && pauseEnabled == flag) {
+			if(pauseResume1.HitTest(touches.position) && pauseEnabled) {
 				
 				//Touch Began
 				if(touches.phase == TouchPhase.Began) {
@@ -613,7 +610,7 @@ public class GUIController : MonoBehaviour {
 			}
 			
 			//Pause Exit Touch
-			if(pauseMenu1.HitTest(touches.position) && pauseEnabled == flag) {
+			if(pauseMenu1.HitTest(touches.position) && pauseEnabled) {
 				
 				//Touch Began
 				if(touches.phase == TouchPhase.Began) {
@@ -639,7 +636,7 @@ public class GUIController : MonoBehaviour {
 			
 		//Death Screen Touch
 		foreach(Touch touches in Input.touches) {
-			if(deathMenu1.HitTest(touches.position) && deathEnabled == flag) {
+			if(deathMenu1.HitTest(touches.position) && deathEnabled) {
 				//Touch Began
 				if(touches.phase == TouchPhase.Began) {
 					
@@ -665,10 +662,10 @@ public class GUIController : MonoBehaviour {
 		} //End Death Screen For Loop
 	
 		//Bonus Score Gui Enable, Reduce Score Routines
-		if(KillMode.killMode == flag) {
+		if(KillMode.killMode) {
 			
 			//Render Bonus Score HUD
-			if(deathScreen.active != flag) {
+			if(!deathScreen.active) {
 				bonusScoreText.active = true;
 				bonusBG.active = true;
 				bonusScoreText.text = string.Format("{0}", bonusScore);

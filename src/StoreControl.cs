@@ -91,9 +91,6 @@ public class StoreControl : MonoBehaviour {
 	
 	public virtual void Update () {
 		
-		// Always true, so "storeEnabled == mouseDown" just means the store is enabled.
-		var mouseDown = true;
-		
 		storeCoinsBalance.text = String.Format ("{0}", PlayerPrefs.GetInt ("coinsAccount"));
 		
 		boostCost.text = String.Format ("{0}", boostCostValue);
@@ -102,7 +99,7 @@ public class StoreControl : MonoBehaviour {
 		foreach (Touch touch in Input.touches) {
 		
 			// MENU BUTTON            
-			if (storeMenu1.HitTest(touch.position) && storeEnabled == mouseDown){
+			if (storeMenu1.HitTest(touch.position) && storeEnabled){
 				if (touch.phase == TouchPhase.Began) {
 			
 					storeMenu2.active =  true;
@@ -123,7 +120,7 @@ public class StoreControl : MonoBehaviour {
 			}
 			
 			// BOOST BUTTON STORE            
-			if (storeBoost1.HitTest(touch.position) && storeEnabled == mouseDown && PlayerPrefs.GetInt ("coinsAccount") - boostCostValue >= 0 && boostScore <= 5){
+			if (storeBoost1.HitTest(touch.position) && storeEnabled && PlayerPrefs.GetInt ("coinsAccount") - boostCostValue >= 0 && boostScore <= 5){
 				if (touch.phase == TouchPhase.Began) {
 			
 					storeBoost2.active =  true;
@@ -155,7 +152,7 @@ public class StoreControl : MonoBehaviour {
 			}
 			
 			// SHIELD BUTTON STORE            
-			if (storeShield1.HitTest(touch.position) && storeEnabled == mouseDown && PlayerPrefs.GetInt ("coinsAccount") - shieldCostValue >= 0 && shieldScore <= 5){
+			if (storeShield1.HitTest(touch.position) && storeEnabled && PlayerPrefs.GetInt ("coinsAccount") - shieldCostValue >= 0 && shieldScore <= 5){
 				if (touch.phase == TouchPhase.Began) {
 			
 					storeShield2.active =  true;
@@ -183,7 +180,7 @@ public class StoreControl : MonoBehaviour {
 			}
 			
 			// LIFE BUTTON STORE            
-			if (storeLife1.HitTest(touch.position) && storeEnabled == mouseDown && PlayerPrefs.GetInt ("coinsAccount") - lifeCostValue >= 0 && lifeScore == 0){
+			if (storeLife1.HitTest(touch.position) && storeEnabled && PlayerPrefs.GetInt ("coinsAccount") - lifeCostValue >= 0 && lifeScore == 0){
 				if (touch.phase == TouchPhase.Began) {
 			
 					storeLife2.active =  true;
@@ -217,7 +214,7 @@ public class StoreControl : MonoBehaviour {
 			}
 			
 			// RESET BUTTON ONLY FOR TEST            
-			if (reset.HitTest(touch.position) && storeEnabled == mouseDown){
+			if (reset.HitTest(touch.position) && storeEnabled){
 				// The reset acts only when the touch ends, then reloads the static scores so the
 				// level display follows in this same frame.
 				if (touch.phase == TouchPhase.Ended) {

@@ -99,8 +99,6 @@ public class TerrainGen : MonoBehaviour {
 
 	//Randomly generate platforms when spawned.
 	public virtual void Update () {
-		bool isActive = true;
-
 		// Refreshed every frame, since activating or retiring platforms changes which destroy
 		// points exist.
 		destroyPoints = GameObject.FindGameObjectsWithTag("DestroyPoint");
@@ -108,8 +106,6 @@ public class TerrainGen : MonoBehaviour {
 		GameObject tempPlatform;
 
 		if (MenuScreen.isMenu && !isSpawned){
-			tempPlatform = terrainPoolOne[0];
-			GameObject tempPlatform2 = terrainPoolOne[1];
 			// In the menu nothing is deactivated. The nearest platform is moved to the far end
 			// instead.
 			destroyPoints[FindClosest()].gameObject.transform.parent.position = destroyPoints[FindFurthest()].transform.position;
@@ -137,7 +133,7 @@ public class TerrainGen : MonoBehaviour {
 					tempPlatform = terrainPoolOne[Random.Range(numberOfPlatformsRepeats, terrainPoolOne.Length - numberOfPlatformsRepeats - 1)];
 					// Retries until an inactive platform turns up. The drawn index range must hold
 					// at least one inactive platform, or this never ends.
-					while (tempPlatform.active == isActive)
+					while (tempPlatform.active)
 						tempPlatform = terrainPoolOne[Random.Range(numberOfPlatformsRepeats, terrainPoolOne.Length - numberOfPlatformsRepeats - 1)];
 				}
 
@@ -160,7 +156,7 @@ public class TerrainGen : MonoBehaviour {
 					tempPlatform = terrainPoolTwo[0];
 				else{
 					tempPlatform = terrainPoolTwo[Random.Range(numberOfPlatformsRepeats, terrainPoolTwo.Length - numberOfPlatformsRepeats - 1)];
-					while (tempPlatform.active == isActive)
+					while (tempPlatform.active)
 						tempPlatform = terrainPoolTwo[Random.Range(numberOfPlatformsRepeats, terrainPoolTwo.Length - numberOfPlatformsRepeats - 1)];
 				}
 
@@ -181,7 +177,7 @@ public class TerrainGen : MonoBehaviour {
 					tempPlatform = terrainPoolThree[0];
 				else{
 					tempPlatform = terrainPoolThree[Random.Range(numberOfPlatformsRepeats, terrainPoolThree.Length - numberOfPlatformsRepeats - 1)];
-					while (tempPlatform.active == isActive)
+					while (tempPlatform.active)
 						tempPlatform = terrainPoolThree[Random.Range(numberOfPlatformsRepeats, terrainPoolThree.Length - numberOfPlatformsRepeats - 1)];
 				}
 
@@ -216,8 +212,6 @@ public class TerrainGen : MonoBehaviour {
 	//Look for furthest destroy point from player
 	//Looks at array of destroy points and performs vector distance
 	public virtual int  FindFurthest (){
-		bool isActive = true;
-		
 		destroyPoints = GameObject.FindGameObjectsWithTag("DestroyPoint");
 		
 		//Set Initial values to first point in that collection
@@ -229,7 +223,7 @@ public class TerrainGen : MonoBehaviour {
 		//Iterate through array of platforms to select the one that is furthest from player
 		for(int i = 1; i < destroyPoints.Length; i++){
 			float currentHoldPoints = Vector3.Distance(player.transform.position, destroyPoints[i].transform.position);
-			if(currentHoldPoints > currentFurthestPoint && destroyPoints[i].active == isActive){
+			if(currentHoldPoints > currentFurthestPoint && destroyPoints[i].active){
 				currentFurthestPoint = currentHoldPoints;
 				currentFurthestIndex = i;
 			}
@@ -238,8 +232,6 @@ public class TerrainGen : MonoBehaviour {
 	}
 	
 	public virtual int  FindClosest (){
-		bool isActive = true;
-
 		destroyPoints = GameObject.FindGameObjectsWithTag("DestroyPoint");
 
 		//Set Initial values to first point in that collection
@@ -251,7 +243,7 @@ public class TerrainGen : MonoBehaviour {
 		//Iterate through array of platforms to select the one that is closest to player
 		for(int i = 1; i < destroyPoints.Length; i++){
 			float currentHoldPoints = Vector3.Distance(player.transform.position, destroyPoints[i].transform.position);
-			if(currentHoldPoints < currentClosestPoint && destroyPoints[i].active == isActive){
+			if(currentHoldPoints < currentClosestPoint && destroyPoints[i].active){
 				currentClosestPoint = currentHoldPoints;
 				currentClosestIndex = i;
 			}
@@ -260,13 +252,11 @@ public class TerrainGen : MonoBehaviour {
 	}
 
 	public virtual void  PopulateTerrainPoolOne (){
-		bool isActive = true;
-	
 		for (int i=0; i < numberOfPlatformsAhead; i++){
 			// Int Random.Range excludes the upper bound. With 12 platforms and 3 repeats this
 			// draws indices 3 to 7, never the entry or exit platforms.
 			GameObject tempPlatform = terrainPoolOne[Random.Range(numberOfPlatformsRepeats, terrainPoolOne.Length - numberOfPlatformsRepeats - 1)];
-			while (tempPlatform.active == isActive)
+			while (tempPlatform.active)
 				tempPlatform = terrainPoolOne[Random.Range(numberOfPlatformsRepeats, terrainPoolOne.Length - numberOfPlatformsRepeats - 1)];
 			
 			destroyPoints = GameObject.FindGameObjectsWithTag("DestroyPoint");

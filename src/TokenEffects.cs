@@ -42,14 +42,12 @@ public class TokenEffects : MonoBehaviour {
 	}
 	
 	public virtual void Update(){
-		bool isActive = true;
-
 		currentTime = Time.time;
 		if (Input.GetKeyDown (KeyCode.Escape)){ 
 			Application.Quit();
 		}
 		//Change Field of view for camera speed boost
-		if (BoostMode == isActive){
+		if (BoostMode){
 			//if about two speed increases show
 			if (Mathf.Abs(speedBoostStart - Time.time) < (2)*PlayerPrefs.GetInt("boostScore")){
 				// Boost lasts 2 seconds per boostScore level, so level 3 gives 6 seconds. The
@@ -65,7 +63,7 @@ public class TokenEffects : MonoBehaviour {
 			}
 		}
 		//Deactivate shield mode;
-		if (ShieldMode == isActive){
+		if (ShieldMode){
 			playerShield.active = true;
 			//set boost warning to start blinking
 			if (Mathf.Abs(shieldBoostStart - Time.time) > (2)*PlayerPrefs.GetInt("shieldScore") - 1.1f){
