@@ -3,13 +3,10 @@ using UnityEngine;
 [System.Serializable]
 public class DestroyMe : MonoBehaviour {
 		
-		public new virtual void Update() {
+		public virtual void Update() {
 				// Deletes the effect's object once its particle system has fully stopped.
 				if (gameObject.particleSystem.isStopped) {
 					Object.Destroy(gameObject);
 				}
-		}
-
-		public new virtual void Main() {
 		}
 }

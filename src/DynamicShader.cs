@@ -15,7 +15,7 @@ public class DynamicShader : MonoBehaviour {
 		private GameObject targetParentObject;
 		private bool isDelta = true;
 
-		public new virtual void Start() {
+		public virtual void Start() {
 			playerParentObject = GameObject.FindGameObjectWithTag("PlayerParent");
 			targetParentObject = GameObject.FindGameObjectWithTag("TargetParent");
 			Offset.x = -0.05f;
@@ -25,7 +25,7 @@ public class DynamicShader : MonoBehaviour {
 			deltaY = 0;
 		}
 		
-		public new virtual void Update() {
+		public virtual void Update() {
 			// A new drift is picked once per even activatedSoFar count; isDelta blocks repicking
 			// until the count turns odd.
 			if (TerrainGen.activatedSoFar % 2 == 0 && isDelta) {
@@ -71,8 +71,5 @@ public class DynamicShader : MonoBehaviour {
 				}
 			}
 
-		}
-
-		public new virtual void Main() {
 		}
 }

@@ -13,13 +13,13 @@ public class EnemyRespawn : MonoBehaviour {
 		[System.NonSerialized]
 		public static int targetsShotDown;
 
-		public new virtual void Start() {
+		public virtual void Start() {
 			isEnemy = false;
 			killTime = 0;
 			targetsShotDown = 0;
 		}
 		
-		public new virtual void Update() {
+		public virtual void Update() {
 			// While the menu is open the kill clock keeps restarting, so no target spawns.
 			if (MenuScreen.isMenu) {
 				isEnemy = false;
@@ -43,8 +43,5 @@ public class EnemyRespawn : MonoBehaviour {
 			yield return new WaitForSeconds(4);
 			Object.Instantiate(enemy, new Vector3(0, player.transform.position.y + 30, player.transform.position.z - 200), Quaternion.identity);
 			targetsShotDown++;
-		}
-
-		public new virtual void Main() {
 		}
 }

@@ -11,7 +11,7 @@ public class FogControl : MonoBehaviour {
 		private float resetTime;
 		private float newZeroTime;
 		
-		public new virtual void Start() {
+		public virtual void Start() {
 			screen = GameObject.FindGameObjectWithTag("Screen");
 			screen.renderer.enabled = false;
 			fogStart = 700;
@@ -23,7 +23,7 @@ public class FogControl : MonoBehaviour {
 			newZeroTime = Time.time - resetTime;
 		}
 		
-		public new virtual void Update() {
+		public virtual void Update() {
 			RenderSettings.fogColor = fogcolor;
 			RenderSettings.fogStartDistance = fogStart;
 			RenderSettings.fogEndDistance = fogEnd;
@@ -47,7 +47,7 @@ public class FogControl : MonoBehaviour {
 			}
 		}
 		
-		public new virtual void OnTriggerEnter(Collider fogPointStart) {
+		public virtual void OnTriggerEnter(Collider fogPointStart) {
 			// Each fog point picks one direction and restarts the fade clock.
 			if (fogPointStart.gameObject.tag == "FogPointA") {
 				FogB2W = false;
@@ -60,8 +60,5 @@ public class FogControl : MonoBehaviour {
 				FogW2B = false;
 				resetTime = Time.time;
 			}
-		}
-
-		public new virtual void Main() {
 		}
 }

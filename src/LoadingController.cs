@@ -18,5 +18,4 @@ public class LoadingController : MonoBehaviour {
 			Application.LoadLevel(1);
 		}
 	}
-	public virtual void  Main (){}
 }
