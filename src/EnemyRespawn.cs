@@ -27,7 +27,7 @@ public class EnemyRespawn : MonoBehaviour {
 			}
 				// More than 3 s after a kill, queue a spawn and add 100 to player speed.
 				if (!isEnemy && !(Time.time - killTime <= 3f)) {
-					StartCoroutine_Auto(WaitAndInstantiate());
+					StartCoroutine(WaitAndInstantiate());
 					isEnemy = true;
 					PlayerPhysics.isFired = false;
 					KillMode.killMode = false;

@@ -147,10 +147,6 @@ namespace UnityEngine {
 		public Coroutine StartCoroutine(IEnumerator routine) {
 			return Host.Run(this, routine);
 		}
-
-		public Coroutine StartCoroutine_Auto(IEnumerator routine) {
-			return StartCoroutine(routine);
-		}
 	}
 
 	public class Coroutine {
