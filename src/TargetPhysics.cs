@@ -93,28 +93,27 @@ public class TargetPhysics : MonoBehaviour {
 		var iM = 1;
 		var jM = 1;
 		
-		ArrayList foundM = new ArrayList();
-		ArrayList foundN = new ArrayList();
+		ArrayList freeRows = new ArrayList();
+		ArrayList freeColumns = new ArrayList();
 
 		for (var k = 0; k < 3; k++)	{
 			for (var l = 0; l < 3; l++)	{
 			
-				// Linecast returns true on a hit, so "spotClear" is true for a blocked lane;
-				// foundM and foundN gather the hit-free cells.
-				var spotClear = Physics.Linecast(new Vector3(railPoints[k,l].x, railPoints[k,l].y, transform.position.z), new Vector3(railPoints[k,l].x, railPoints[k,l].y, transform.position.z + avoidDistance));
+				// Linecast returns true on a hit; freeRows and freeColumns gather the hit-free cells.
+				var spotBlocked = Physics.Linecast(new Vector3(railPoints[k,l].x, railPoints[k,l].y, transform.position.z), new Vector3(railPoints[k,l].x, railPoints[k,l].y, transform.position.z + avoidDistance));
 				
-				if (!spotClear)	{
-					foundM.Add(k);
-					foundN.Add(l);
+				if (!spotBlocked)	{
+					freeRows.Add(k);
+					freeColumns.Add(l);
 				}
 			}
 		}
 		
 		// If no cell is free, the target heads back to the centre cell.
-		if (foundM.Count != 0 && foundN.Count != 0)	{
-			var pick = Random.Range(0, foundM.Count);
-			iM = (int)foundM[pick];
-			jM = (int)foundN[pick];
+		if (freeRows.Count != 0 && freeColumns.Count != 0)	{
+			var pick = Random.Range(0, freeRows.Count);
+			iM = (int)freeRows[pick];
+			jM = (int)freeColumns[pick];
 		}
 		
 		MoveTo(iM, jM);
