@@ -33,7 +33,7 @@ public class DynamicShader : MonoBehaviour {
 				// Integer Random.Range excludes the max, so deltaX is -0.0004, 0 or 0.0004 per
 				// frame.
 				deltaX = 0.0004f * Random.Range(-1, 2);
-				deltaY = 0.0004f * Random.Range((float)-1, 0.25f);
+				deltaY = 0.0004f * Random.Range(-1f, 0.25f);
 					isDelta = false;
 				}
 			}

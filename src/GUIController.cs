@@ -728,10 +728,9 @@ public class GUIController : MonoBehaviour {
 	} // End ReduceBonusScore
 	
 	//Initialize When New High Score Is Met
-    public virtual void SetHighScore(object myHighScore) {
+    public virtual void SetHighScore(int highScore) {
         //String Name For High Score
         string keyName = "highScore";
-        int highScore = System.Convert.ToInt32(myHighScore);
         
         //Initial High Score In Player Prefs
         if(PlayerPrefs.HasKey(keyName) == true && written == false && PlayerPrefs.GetInt(keyName) < highScore) 

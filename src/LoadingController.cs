@@ -6,7 +6,7 @@ public class LoadingController : MonoBehaviour {
 	private bool loading = false;
 	
 	public virtual void  Start (){
-		splashScreen = (GameObject.FindGameObjectWithTag("SplashScreen") as GameObject).guiTexture;
+		splashScreen = GameObject.FindGameObjectWithTag("SplashScreen").guiTexture;
 		splashScreen.guiTexture.enabled = true;
 	}
 	public virtual void  Update (){
